@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 
 /// <summary>
 /// Applies collision damage to DataHandler.TruckHealth and sets GameOver when it reaches zero.

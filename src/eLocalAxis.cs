@@ -1,0 +1,6 @@
+public enum eLocalAxis
+{
+	x,
+	y,
+	z
+}
