@@ -43,12 +43,13 @@ public static class Demo
 		// the ground reach the roof and only stars reach the trigger.
 		Solid("Roof", 0, 3).layer = 12;
 		Solid("Collector", 0, 1).AddComponent<CollectableDetector>();
-		Solid("Star", 15, 7);
-		GameObject obstacle = Solid("Obstacle", 20, 1);
-		obstacle.AddComponent<AutoDestroy>();
+		Solid("Star", 15, 5);
+		// Any trigger contact, the markers' too, sets the obstacle off; the truck's hit comes first.
+		GameObject obstacle = Solid("Obstacle", 4, 1);
+		obstacle.AddComponent<AutoDestroy>()._Dealy = 5;
 		SimpleTranslate translate = obstacle.AddComponent<SimpleTranslate>();
-		translate._LeftTarget = Solid("MCLeftCollider", 18.5f, 1);
-		translate._RightTarget = Solid("MCRightCollider", 21.5f, 1);
+		translate._LeftTarget = Solid("MCLeftCollider", 3, 1);
+		translate._RightTarget = Solid("MCRightCollider", 5, 1);
 
 		OffSetManager background = new GameObject("Background").AddComponent<OffSetManager>();
 		background._mMyMaterial = new Material();
@@ -93,6 +94,9 @@ public static class Demo
 					Engine.Collide(truck, ground, true);
 					body.velocity = new Vector3(5, 0, 0);
 					break;
+				case 50:
+					Engine.Trigger(truck, obstacle);
+					break;
 				case 100:
 					Engine.Collide(truck, ground, false);
 					body.velocity = new Vector3(5, 4, 0);
@@ -102,9 +106,6 @@ public static class Demo
 					break;
 				case 200:
 					body.velocity = new Vector3(5, -4, 0);
-					break;
-				case 250:
-					Engine.Trigger(truck, obstacle);
 					break;
 				case 300:
 					Engine.Collide(truck, ground, true);

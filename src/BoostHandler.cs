@@ -11,7 +11,7 @@ public class BoostHandler : MonoBehaviour
 	private static BoostHandler 	mScrBoostHandlerInstance = null;
 
 	private float 					mfRemainingBoostTime;
-	private float 					mfBoostDecreasingFactor;
+	private float 					mfBoostDecreasingFactor = 0.25f;
 	private float					mfCarNormalSpeed;
 	private float 					mfCarNormalAcc;
 	private float					mftime;
@@ -24,6 +24,7 @@ public class BoostHandler : MonoBehaviour
 
 		// Takes the car controller in Start, so the boost methods need Start to have run first.
 		mScrCarControllerInstance = CarController.Inctance;;
+		Instance = this;
 	
 	}
 
@@ -58,7 +59,6 @@ public class BoostHandler : MonoBehaviour
 		// is already empty.
 		if(DataHandler.RemainingBoost > 0.0f)
 		{
-			// mfBoostDecreasingFactor is never set here, so it stays 0 unless set elsewhere.
 			DataHandler.RemainingBoost -= mfBoostDecreasingFactor * Time.deltaTime;
 			
 		}

@@ -27,6 +27,7 @@ public class CarDamageHandler : MonoBehaviour
 	void Start()
 	{
 		mScrCarControllerInstance 			= CarController.Inctance;
+		Instance							= this;
 	}
 
 	void  OnTriggerEnter(Collider  other)
@@ -38,9 +39,7 @@ public class CarDamageHandler : MonoBehaviour
 			StartCoroutine(WaitForCollision());
 			CanBeCollide						= false;
 
-			// mfDamageFactor is never assigned in this class, so it subtracts 0 unless set
-			// elsewhere.
-			DataHandler.TruckHealth			   -= mfDamageFactor;
+			DataHandler.TruckHealth			   -= mfResistanceFactor;
 
 			// Health stays in 0..1; the exact 0 test below relies on this clamp.
 			DataHandler.TruckHealth				= Mathf.Clamp01(DataHandler.TruckHealth);

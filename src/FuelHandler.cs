@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FuelHandler : MonoBehaviour 
 {
-	private float 				mfFuelDecreasingFactor;
+	private float 				mfFuelDecreasingFactor		= 0.01f;
 	private float				mfsmallDrumCapacity			= 0.1f;
 	private float				mfBigDrumCapacity			= 0.3f;
 	
@@ -18,6 +18,7 @@ public class FuelHandler : MonoBehaviour
 	{
 		mScrCarControllerInstance 	= CarController.Inctance;
 		mCar						= rigidbody;
+		Instance					= this;
 	}
 	
 	void Update()

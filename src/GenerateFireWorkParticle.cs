@@ -47,13 +47,9 @@ public class GenerateFireWorkParticle : MonoBehaviour
 	void Update () 
 	{
 		TimeCounter += Time.deltaTime;
-		// The counter starts at 0 and the test is <=, so HowmanyTimes + 1 fireworks are launched
-		// in total.
-		if(TimeCounter > Trigger &&  EffectCounter <= HowmanyTimes)
+		if(TimeCounter > Trigger &&  EffectCounter < HowmanyTimes)
 		{
-			// Random.value can return 1, which would give an index equal to Length, one past the
-			// last prefab.
-			RandomValue = (int)Mathf.Floor(UnityEngine.Random.value * FireworkPrefab.Length);
+			RandomValue = UnityEngine.Random.Range(0, FireworkPrefab.Length);
 			
 			// Width fields are private and never set, so they stay 0 and every firework spawns at
 			// the transform position.

@@ -59,7 +59,7 @@ public class SimpleTranslate : MonoBehaviour
 
     void OnEnable()
     {
-        StopCoroutine("StartTranslating");
+        StartCoroutine("StartTranslating");
     }
 
     void OnDisable()
@@ -71,9 +71,9 @@ public class SimpleTranslate : MonoBehaviour
     {
         while (true)
         {
-            // Translate defaults to Space.Self, so Direction is applied in local space; speed is
+            // Direction is already a world vector, so it is applied in world space; speed is
             // one unit per second times mDir.
-            transform.Translate(Direction * 1f * Time.deltaTime * mDir);
+            transform.Translate(Direction * 1f * Time.deltaTime * mDir, Space.World);
             yield return null;
         }
     }
