@@ -62,8 +62,8 @@ namespace UnityEngine
 				if (Routines.Contains(routine) && routine.Frame < Frame && routine.Until <= Time.time && routine.Owner.gameObject.Running)
 					routine.Next();
 			}
-			foreach (GameObject go in Scene.Where(go => go.Running && go.GetComponent<Rigidbody>() != null))
-				go.transform.position += go.GetComponent<Rigidbody>().velocity * deltaTime;
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+				body.position += body.velocity * deltaTime;
 			ForScripts(script => script.Send("LateUpdate"));
 			foreach (var due in Destroys.Where(due => due.at <= Time.time).ToArray())
 			{
