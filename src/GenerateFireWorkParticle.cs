@@ -60,11 +60,11 @@ public class GenerateFireWorkParticle : MonoBehaviour
 			// With UseSameRotation, the first random rotation is kept for every later firework.
 			if(!UseSameRotation ||!RotationDecided )
 			{
-				// Adds a random spread in [-RotationMax, +RotationMax] to a quaternion component,
-				// not to an Euler angle.
-				CurrentX_Rotation = transform.rotation.x + UnityEngine.Random.value * RotationMax_X * 2 - RotationMax_X;
-				CurrentY_Rotation = transform.rotation.y + UnityEngine.Random.value * RotationMax_Y * 2 - RotationMax_Y;
-				CurrentZ_Rotation = transform.rotation.z + UnityEngine.Random.value * RotationMax_Z * 2 - RotationMax_Z;
+				// A random spread in [-RotationMax, +RotationMax] degrees, turned on top of the
+				// launcher's own rotation that the firework is created with.
+				CurrentX_Rotation = UnityEngine.Random.value * RotationMax_X * 2 - RotationMax_X;
+				CurrentY_Rotation = UnityEngine.Random.value * RotationMax_Y * 2 - RotationMax_Y;
+				CurrentZ_Rotation = UnityEngine.Random.value * RotationMax_Z * 2 - RotationMax_Z;
 				RotationDecided = true;
 			}
 			
