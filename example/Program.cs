@@ -53,7 +53,7 @@ public static class Demo
 
 		OffSetManager background = new GameObject("Background").AddComponent<OffSetManager>();
 		background._mMyMaterial = new Material();
-		background._fSpeedX = 0.01f;
+		background._fSpeedX = 0.5f;
 		GenerateFireWorkParticle launcher = new GameObject("Fireworks").AddComponent<GenerateFireWorkParticle>();
 		launcher.FireworkPrefab = new GameObject[] { firework };
 		launcher.HowmanyTimes = 3;

@@ -24,10 +24,9 @@ public class OffSetManager : MonoBehaviour
 	void Update () 
 	{
 
-		// Offsets grow by a fixed amount each frame, not scaled by Time.deltaTime, so scroll speed
-		// follows the frame rate.
-		mfXoffset += 	_fSpeedX;
-		mfYoffset += 	_fSpeedY;
+		// Offsets grow by _fSpeed a second, whatever the frame rate.
+		mfXoffset += 	_fSpeedX * Time.deltaTime;
+		mfYoffset += 	_fSpeedY * Time.deltaTime;
 		_mMyMaterial.mainTextureOffset = new Vector2(mfXoffset, mfYoffset);
 
 		// Wrapping to 0 at 1 keeps the offset small; the texture repeats every whole unit so the

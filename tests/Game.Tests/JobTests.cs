@@ -309,13 +309,13 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TextureOffsetGrowsEachFrameAndWrapsAtOne()
+	public void TextureOffsetGrowsWithTimeAndWrapsAtOne()
 	{
 		OffSetManager background = Find("Background").GetComponent<OffSetManager>();
-		background._fSpeedY = 0.25f;
+		background._fSpeedY = 15;
 		Run(0.2f);
 		Assert.Equal(0.1f, background._mMyMaterial.mainTextureOffset.x, 3);
-		Assert.Equal(0.5f, background._mMyMaterial.mainTextureOffset.y, 3);
+		Assert.Equal(0.6f, background._mMyMaterial.mainTextureOffset.y, 3);
 	}
 
 	[Fact]
