@@ -24,7 +24,7 @@ public class OffSetManager : MonoBehaviour
 	void Update () 
 	{
 
-		// Offsets grow by _fSpeed a second, whatever the frame rate.
+		// Offsets grow by _fSpeedX and _fSpeedY a second, whatever the frame rate.
 		mfXoffset += 	_fSpeedX * Time.deltaTime;
 		mfYoffset += 	_fSpeedY * Time.deltaTime;
 		_mMyMaterial.mainTextureOffset = new Vector2(mfXoffset, mfYoffset);
