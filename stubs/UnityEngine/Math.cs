@@ -95,7 +95,6 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 		public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
-		public static float Floor(float f) => MathF.Floor(f);
 
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
