@@ -86,7 +86,7 @@ public static class Demo
 		for (int frame = 1; frame <= 500; frame++)
 		{
 			Engine.Step(0.02f);
-			GameObject truck = CarController.Inctance.gameObject;
+			GameObject truck = CarController.Instance.gameObject;
 			Rigidbody body = truck.GetComponent<Rigidbody>();
 			switch (frame)
 			{

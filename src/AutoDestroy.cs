@@ -20,7 +20,7 @@ public class AutoDestroy : MonoBehaviour
         {
             Invoke("DisableOnCollision", _Dealy);
             // The burst plays at the car position captured on the hit, not the obstacle's.
-            mPos = CarController.Inctance._CarPos;
+            mPos = CarController.Instance._CarPos;
         }
     }
 

@@ -23,7 +23,7 @@ public class BoostHandler : MonoBehaviour
 	{
 
 		// Takes the car controller in Start, so the boost methods need Start to have run first.
-		mScrCarControllerInstance = CarController.Inctance;
+		mScrCarControllerInstance = CarController.Instance;
 		Instance = this;
 	
 	}

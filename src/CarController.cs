@@ -4,7 +4,7 @@ using UnityEngine;
 // whether it stands on the ground.
 public class CarController : MonoBehaviour
 {
-	public static CarController	Inctance;
+	public static CarController	Instance;
 
 	public float				_MaxForwardSpeed;
 	public float				_MaxTorque;
@@ -21,7 +21,7 @@ public class CarController : MonoBehaviour
 
 	void Awake()
 	{
-		Inctance = this;
+		Instance = this;
 	}
 
 	void Start()

@@ -26,7 +26,7 @@ public class CarDamageHandler : MonoBehaviour
 
 	void Start()
 	{
-		mScrCarControllerInstance 			= CarController.Inctance;
+		mScrCarControllerInstance 			= CarController.Instance;
 		Instance							= this;
 	}
 

@@ -38,7 +38,7 @@ public class EngineSoundHandler : MonoBehaviour
 
 		audio.pitch		=  pitch;
 
-		if(CarController.Inctance.IsGrounded)
+		if(CarController.Instance.IsGrounded)
 		{
 			// Volume eases toward full on the ground and 0.4 in the air, at most 1 per second.
 			audio.volume	=  Mathf.MoveTowards(audio.volume,  1,  Time.deltaTime);

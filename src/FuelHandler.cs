@@ -16,7 +16,7 @@ public class FuelHandler : MonoBehaviour
 
 	void Start()
 	{
-		mScrCarControllerInstance 	= CarController.Inctance;
+		mScrCarControllerInstance 	= CarController.Instance;
 		mCar						= rigidbody;
 		Instance					= this;
 	}

@@ -24,7 +24,7 @@ public class JobTests
 
 	static GameObject Find(string name) => GameObject.Find(name);
 
-	static GameObject Truck => CarController.Inctance.gameObject;
+	static GameObject Truck => CarController.Instance.gameObject;
 
 	static DestroyParticle[] Bursts => Object.FindObjectsOfType<DestroyParticle>();
 
@@ -78,7 +78,7 @@ public class JobTests
 	public void BoostRaisesSpeedAndTorqueThenReturnsThemToTheTrucksOwn()
 	{
 		Run(0.1f);
-		CarController car = CarController.Inctance;
+		CarController car = CarController.Instance;
 		BoostHandler boost = Truck.GetComponent<BoostHandler>();
 		boost.HeadStartBoost();
 		Run(0.9f);
