@@ -18,7 +18,7 @@ public class CarDamageHandler : MonoBehaviour
 	private bool				CanBeCollide						= true;
 
 	private static CarDamageHandler		mScrCarDamageHandlerInstance		= null;
-	private bool				mbCollsion;
+	private bool				mbCollision;
 	private bool				mbRestart;
 
 	private int					micoinCount;

@@ -8,7 +8,7 @@ public class FuelHandler : MonoBehaviour
 	
 	private CarController		mScrCarControllerInstance;
 	
-	private static FuelHandler	mScrFueHandlerInstance		= null;
+	private static FuelHandler	mScrFuelHandlerInstance		= null;
 
 	private Rigidbody			mCar;
 	
@@ -52,11 +52,11 @@ public class FuelHandler : MonoBehaviour
 	public static FuelHandler Instance{		
 
 		get{ 
-			return mScrFueHandlerInstance;		
+			return mScrFuelHandlerInstance;		
 		}
 		set{			
-			if(mScrFueHandlerInstance == null )				
-				mScrFueHandlerInstance  = value;		
+			if(mScrFuelHandlerInstance == null )				
+				mScrFuelHandlerInstance  = value;		
 		}	
 	}
 

@@ -7,18 +7,18 @@ public class MoveTheParticle : MonoBehaviour
 	public float SpeedZ;
 
 	private float 			startTime;
-	private bool 			isTriger;
+	private bool 			isTrigger;
 	public ParticleSystem 	FireWorkEffect;
 
 	public float 			DelayTime;
 	private  float 			DelayStartTime;
-	private bool 			DelayTriger;
+	private bool 			DelayTrigger;
 
 
 	void Start()
 	{
 
-		DelayTriger 	= true;
+		DelayTrigger 	= true;
 		DelayStartTime 	= Time.time;
 	}
 	// Update is called once per frame
@@ -27,19 +27,19 @@ public class MoveTheParticle : MonoBehaviour
 	void Update ()
 	{
 
-		if(DelayTriger)
+		if(DelayTrigger)
 		{
 			// Movement waits DelayTime seconds after Start before it begins.
 			if(Time.time - DelayStartTime > DelayTime)
 			{
-				isTriger  = true;
+				isTrigger  = true;
 				startTime = Time.time;
-				DelayTriger = false;
+				DelayTrigger = false;
 			}
 
 		}
 
-		if (isTriger)
+		if (isTrigger)
 		{
 		   // The particle flies for 0.8 seconds, then bursts and is removed 0.8 seconds later.
 		   if(Time.time - startTime < 0.8f)
@@ -51,7 +51,7 @@ public class MoveTheParticle : MonoBehaviour
 				FireWorkEffect.Play(); //the particle is still playing, even though the gameObject is being destroyed
 				Destroy (this.gameObject, 0.8f); //destroy the current 0.8seconds using timer
 				// Clearing the flag makes sure Play and Destroy run only once.
-				isTriger = false; //wait for the next turn
+				isTrigger = false; //wait for the next turn
 		   }
 		}
 	}
