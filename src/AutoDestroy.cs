@@ -29,7 +29,7 @@ public class AutoDestroy : MonoBehaviour
         // The activeSelf check keeps repeated hits from bursting twice.
         if (_Disable && gameObject.activeSelf)
         {
-            ParticleManager._Instance.ThroughParts(mPos, transform.rotation);
+            ParticleManager._Instance.ThrowParts(mPos, transform.rotation);
             gameObject.SetActive(false);
         }
         else

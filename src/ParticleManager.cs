@@ -13,7 +13,7 @@ public class ParticleManager : MonoBehaviour
 		_Instance = this;
 	}
 
-	public void ThroughParts(Vector3 pos, Quaternion rot)
+	public void ThrowParts(Vector3 pos, Quaternion rot)
 	{
 		Instantiate(_PartsPrefab, pos, rot);
 	}

@@ -205,7 +205,7 @@ public class JobTests
 	public void BurstIsGoneItsDestroyTimeAfterItStarts()
 	{
 		Run(0.1f);
-		ParticleManager._Instance.ThroughParts(Vector3.zero, Quaternion.identity);
+		ParticleManager._Instance.ThrowParts(Vector3.zero, Quaternion.identity);
 		Run(1);
 		Assert.Single(Bursts);
 		Run(0.06f);
